@@ -17,7 +17,7 @@ namespace Yathzee_1._0
         // for keeping value after page deactivation (when home button is pressed)
         public String savePlayerName;
         /// <summary>
-        /// Fixed ten slots; index 0 is never written by LoadStateData.
+        /// Fixed ten slots; the game keeps player 1's total in [1] and player 2's in [2].
         /// </summary>
         public int[] savePlayerScore = new int[10];
 
@@ -114,16 +114,14 @@ namespace Yathzee_1._0
             IsolatedStorageSettings settings = IsolatedStorageSettings.ApplicationSettings;
 
             String getPlayerName;
-            int getPlayerScore;
+            int[] getPlayerScore;
 
-            // These keys are "savePlayerName" and "savePlayerScore", while saveStateData writes
-            // "savedPlayerName" and "savedPlayerScore", so the two methods do not share entries.
-            if (settings.TryGetValue("savePlayerName", out getPlayerName) &&
-                settings.TryGetValue("savePlayerScore", out getPlayerScore))
+            // the keys that saveStateData writes
+            if (settings.TryGetValue("savedPlayerName", out getPlayerName) &&
+                settings.TryGetValue("savedPlayerScore", out getPlayerScore))
             {
                 savePlayerName = getPlayerName;
-                // Count() on this array is always 10, so this index is 11.
-                savePlayerScore[savePlayerScore.Count() + 1] = getPlayerScore;
+                savePlayerScore = getPlayerScore;
             }
 
 
@@ -147,7 +145,7 @@ namespace Yathzee_1._0
             IsolatedStorageSettings settings = IsolatedStorageSettings.ApplicationSettings;
 
             settings["savedPlayerName"] = savePlayerName;
-            // Stores the whole int array; LoadStateData reads its key as a single int.
+            // Stores the whole int array, read back whole by LoadStateData.
             settings["savedPlayerScore"] = savePlayerScore;
 
             settings.Save();

@@ -22,6 +22,8 @@ namespace Yathzee_1._0
             InitializeComponent();
 
             loadPlayers();
+
+            txbName.Text = ((App)Application.Current).savePlayerName;
         }
 
         /// <summary>
@@ -124,6 +126,7 @@ namespace Yathzee_1._0
             {
                 // savePlayerScore already reloads the list, so the list is read from storage twice
                 // here.
+                ((App)Application.Current).savePlayerName = txbName.Text;
                 savePlayerScore();
                 loadPlayers();
             }

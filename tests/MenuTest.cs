@@ -44,5 +44,23 @@ namespace Tests
             Phone.start();
             Assert.Contains("Best Scores\n  Bob 12\n  Ann 0\nYour score :\n0\n", run("tap tblBestScores"));
         }
+
+        [Fact]
+        public void nameAndScoresAreKeptWhenTheAppIsLeft()
+        {
+            Assert.Contains("txbName: BoB\n", run("tap tblBestScores"));
+            run("type txbName Ann");
+            run("tap btnSave", "ok");
+            Phone.app.savePlayerScore[1] = 42;
+            run("home");
+            run("back");
+            Assert.Contains("txbName: Ann\n", run("tap tblBestScores"));
+            run("back");
+            Assert.False(Phone.command("back"));
+
+            Phone.start();
+            Assert.Equal(42, Phone.app.savePlayerScore[1]);
+            Assert.Contains("txbName: Ann\n", run("tap tblBestScores"));
+        }
     }
 }
