@@ -67,13 +67,14 @@ namespace Microsoft.Phone.Controls
                 NavigationFailed?.Invoke(this, new NavigationFailedEventArgs());
                 return false;
             }
-            String page = (String)XDocument.Load(xaml).Root.Attribute(XName.Get("Class", "http://schemas.microsoft.com/winfx/2006/xaml"));
-            pages.Add((PhoneApplicationPage)Activator.CreateInstance(GetType().Assembly.GetType(page)));
-            pages[pages.Count - 1].NavigationService = new NavigationService(this);
+            String cls = (String)XDocument.Load(xaml).Root.Attribute(XName.Get("Class", "http://schemas.microsoft.com/winfx/2006/xaml"));
+            PhoneApplicationPage page = (PhoneApplicationPage)Activator.CreateInstance(GetType().Assembly.GetType(cls));
+            page.NavigationService = new NavigationService(this);
             foreach (String pair in parts.Length > 1 ? parts[1].Split('&') : new String[0])
             {
-                pages[pages.Count - 1].NavigationContext.QueryString[pair.Split('=')[0]] = Uri.UnescapeDataString(pair.Substring(pair.IndexOf('=') + 1));
+                page.NavigationContext.QueryString[pair.Split('=')[0]] = Uri.UnescapeDataString(pair.Substring(pair.IndexOf('=') + 1));
             }
+            pages.Add(page);
             show();
             return true;
         }

@@ -68,7 +68,7 @@ namespace System.Windows
             load(component, component, XDocument.Load(typeof(Application).Assembly.GetManifestResourceStream(path.Substring(path.IndexOf("component/") + 10))).Root);
         }
 
-        internal static Type typeOf(XName name)
+        private static Type typeOf(XName name)
         {
             String ns = name.NamespaceName.StartsWith("clr-namespace:") ? name.NamespaceName.Substring(14).Split(';')[0] : "System.Windows.Controls";
             return typeof(Application).Assembly.GetType(ns + "." + name.LocalName);
