@@ -88,8 +88,7 @@ namespace Yathzee_1._0
 
         private void tblRules_Click(object sender, RoutedEventArgs e)
         {
-            String ruleTitle = " Super Yatzy is a dice game based on Yatzy. Players take turns rolling five dice. After each roll, the player chooses which dice (if any) to keep, and which to reroll. A player may reroll some or all of the dice up to three times on a turn. \r\n After the third time, at the latest, points have to be entered into the table. \r\n The player who makes the most points wins the game." ;
-            MessageBox.Show(ruleTitle, "Rules", MessageBoxButton.OK);
+            MessageBox.Show(" Super Yatzy is a dice game based on Yatzy. Players take turns rolling five dice. After each roll, the player chooses which dice (if any) to keep, and which to reroll. A player may reroll some or all of the dice up to three times on a turn. \r\n After the third time, at the latest, points have to be entered into the table. \r\n The player who makes the most points wins the game.", "Rules", MessageBoxButton.OK);
         }
             
      }
